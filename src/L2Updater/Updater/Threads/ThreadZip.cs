@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using Updater.DataContractModels;
-using Updater.HashZip.ZIPLib.Zip;
+using Ionic.Zip;
 using Updater.Models;
 using Updater.UtillsClasses;
 

@@ -15,7 +15,7 @@ namespace L2Updater.Updater.UtillsClasses
             return AppendToURL(uri.AbsoluteUri, segments);
         }
 
-        public static string AppendToURL(string baseURL, params string[] segments)
+        public static string AppendToURL(this string baseURL, params string[] segments)
         {
             return String.Join("/",
                new[] { baseURL.TrimEnd('/') }
@@ -26,7 +26,7 @@ namespace L2Updater.Updater.UtillsClasses
         /// Cuts at the last "/", e.g. "a/b/c" gives "a/b". With no slash, LastIndexOf returns -1
         /// and Substring throws.
         /// </summary>
-        public static string RemoveLastSegment(string url)
+        public static string RemoveLastSegment(this string url)
         {
             int i = url.LastIndexOf("/");
             return url.Substring(0, i);

@@ -1,0 +1,7 @@
+namespace Updater.Models
+{
+    public enum UpdateTypes
+    {
+        Full
+    }
+}
