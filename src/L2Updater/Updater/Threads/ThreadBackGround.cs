@@ -25,6 +25,11 @@ namespace L2Updater.Updater.Threads
         private string Id { get; set; } = "BG";
 
         private int _delayInSec { get; set; } = 30;
+
+        /// <summary>
+        /// The update-config address, the same one the main view model reads.
+        /// </summary>
+        public string UpdateConfigUrl { get; set; }
         public ThreadBackGround()
         {
         }
@@ -121,7 +126,7 @@ namespace L2Updater.Updater.Threads
         {
             try
             {
-                var remote_config = @"https://files.updates.example/dev";
+                var remote_config = UpdateConfigUrl;
                 var config = DownloadUtills.GetUpdateConfig(remote_config);
                 if (UpdateConfigEvent != null) UpdateConfigEvent(config);
                 return config;

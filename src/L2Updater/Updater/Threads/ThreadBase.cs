@@ -19,7 +19,9 @@ namespace L2Updater.Updater.Threads
             if(!IsRunning)
             {
                 IsRunning = true;
-                RunningTask = Task.Factory.StartNew(() => Loop(token), token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+                // Not handed the token: a task cancelled before it starts never runs Loop, which is
+                // what clears IsRunning.
+                RunningTask = Task.Factory.StartNew(() => Loop(token), CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
             }
         }
 
