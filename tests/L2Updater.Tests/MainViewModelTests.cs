@@ -42,6 +42,14 @@ namespace Updater.Tests
             return vm;
         }
 
+        private static MainViewModel Installed(UpdateServer server, string appDir)
+        {
+            var vm = StartChosen(server, appDir);
+            vm.MainButtonClick();
+            WaitFor(() => vm.State == GameState.READY);
+            return vm;
+        }
+
         private static void WaitFor(Func<bool> condition)
         {
             var until = DateTime.Now.AddSeconds(30);
@@ -103,6 +111,61 @@ namespace Updater.Tests
                 Assert.Equal("http://notes/eu/en", vm.HeaderLinkUrl("PatchNotes"));
                 vm.SettApp.LangUi = Languages.Ru;
                 Assert.Null(vm.HeaderLinkUrl("AccPanel"));
+            }
+        }
+
+        [Fact]
+        public void SaveStoresAndAppliesTheSettingsAndCancelRestoresTheLanguage()
+        {
+            using (var server = new UpdateServer())
+            {
+                var appDir = UpdateServer.TempDir();
+                var vm = Installed(server, appDir);
+
+                var settings = vm.CreateSettings();
+                settings.CurrentLangUiItem = settings.LangsUi.First(x => x.Lang == Languages.Es);
+                Assert.Equal("Configuración", vm.Loc.Settings_UI);
+                vm.CancelSettings();
+                Assert.Equal("Settings", vm.Loc.Settings_UI);
+
+                settings = vm.CreateSettings();
+                settings.CurrentLangUiItem = settings.LangsUi.First(x => x.Lang == Languages.Ru);
+                var newDir = UpdateServer.TempDir();
+                settings.SavedPath = newDir;
+                settings.WorkThreads = 3;
+                vm.SaveSettings(settings);
+
+                Assert.Equal("НАСТРОЙКИ", vm.Loc.Settings_UI);
+                Assert.Equal(Path.Combine(newDir, "client"), vm.CurrentClient.SavedPath);
+                Assert.Equal(GameState.NEED_INSTALL, vm.State);
+                Assert.Equal("/Updater/Resources/img/ru/install_normal.png", vm.MainBtnNormal);
+                var stored = new MainViewModel(appDir, server.BaseUrl);
+                Assert.False(stored.IsFirstStart);
+                Assert.Equal(Languages.Ru, stored.SettApp.LangUi);
+                Assert.Equal(Languages.Ru, stored.SettApp.LangGame);
+                Assert.Equal(newDir, stored.SettApp.SavedPath);
+                Assert.Equal(3, stored.SettApp.WorkThreads);
+            }
+        }
+
+        [Fact]
+        public void RepairDownloadsOnlyTheDamagedFile()
+        {
+            using (var server = new UpdateServer())
+            {
+                var appDir = UpdateServer.TempDir();
+                var vm = Installed(server, appDir);
+                var data = Path.Combine(appDir, "client", "system", "data.bin");
+                var exe = Path.Combine(appDir, "client", "system", "L2.exe");
+                File.WriteAllText(data, "broken");
+                var old = new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                File.SetLastWriteTimeUtc(exe, old);
+
+                vm.Repair();
+                Assert.Equal(GameState.CAN_CANCEL, vm.State);
+                WaitFor(() => vm.State == GameState.READY);
+                Assert.Equal(5000, new FileInfo(data).Length);
+                Assert.Equal(old, File.GetLastWriteTimeUtc(exe));
             }
         }
     }

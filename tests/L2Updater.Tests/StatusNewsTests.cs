@@ -37,7 +37,7 @@ namespace Updater.Tests
         }
 
         [Fact]
-        public void ThreadRssHandsOnAtMostSevenItemsOfTheLanguage()
+        public async Task ThreadRssHandsOnAtMostSevenItemsOfTheLanguage()
         {
             using (var server = new UpdateServer())
             {
@@ -54,10 +54,11 @@ namespace Updater.Tests
                 var rss = new ThreadRss { RssNewsEvent = list => got.TrySetResult(list) };
                 ThreadRss.TaskToExecute.Enqueue(Languages.En);
                 rss.Run(CancellationToken.None);
-                Assert.True(got.Task.Wait(10000));
+                Assert.Same(got.Task, await Task.WhenAny(got.Task, Task.Delay(10000)));
                 rss.Cancel();
-                Assert.Equal(7, got.Task.Result.Count);
-                Assert.Equal("T0", got.Task.Result[0].Title);
+                var news = await got.Task;
+                Assert.Equal(7, news.Count);
+                Assert.Equal("T0", news[0].Title);
             }
         }
     }

@@ -7,6 +7,7 @@ using L2Updater.Updater.StateButtons;
 using L2Updater.Updater.StatusLinks;
 using L2Updater.Updater.Threads;
 using L2Updater.Updater.UtillsClasses;
+using L2Updater.Updater.ViewModels;
 using L2Updater.Updater.ViewModels.Items;
 using System;
 using System.Collections.Generic;
@@ -90,7 +91,7 @@ namespace Updater.ViewModels
         {
             _background.UpdateConfigUrl = _configUrl;
             _background.UpdateConfigEvent = OnUpdateConfig;
-            _background.StatusLinkEvent = links => Post(() => { StatusLinksManager.ProcessLinks(links); RefreshStatuses(); });
+            _background.StatusLinkEvent = links => Post(() => { StatusLinksManager.ProcessLinks(links); if (Games != null) RefreshStatuses(); });
             _background.Run(CancellationToken.None);
             _rss.RssNewsEvent = items => Post(() => ShowNews(items));
             _rss.Run(CancellationToken.None);
@@ -106,6 +107,61 @@ namespace Updater.ViewModels
         public void SaveSettings()
         {
             XmlUtils.SaveObjectToXml(SettApp, SettingsFile);
+        }
+
+        /// <summary>
+        /// The settings window's view model, seeded from the saved settings.
+        /// </summary>
+        public SettingsViewModel CreateSettings()
+        {
+            var settings = new SettingsViewModel(SettApp, Loc);
+            settings.Initialize();
+            return settings;
+        }
+
+        /// <summary>
+        /// Stores the settings and applies them: every text in the new language, the news, the
+        /// game folder, the region's servers, then the chosen server again with its state.
+        /// </summary>
+        public void SaveSettings(SettingsViewModel settings)
+        {
+            var regionChanged = SettApp.Region != settings.CurrentRegion();
+            SettApp.LangUi = settings.CurrentLangUiItem.Lang;
+            SettApp.LangGame = settings.CurrentLangGameItem.Lang;
+            SettApp.Region = settings.CurrentRegion();
+            SettApp.SavedPath = settings.SavedPath;
+            SettApp.WorkThreads = settings.WorkThreads;
+            SaveSettings();
+            Loc.SetLocalization(BaseLang.ToKey(SettApp.LangUi), new List<string>());
+            RefreshMainButton();
+            ThreadRss.TaskToExecute.Enqueue(SettApp.LangUi);
+            if (_clients == null) return;
+            _clients.ChangeSavedPath(SettApp.SavedPath);
+            if (regionChanged)
+            {
+                ShowServers();
+                return;
+            }
+            if (Games != null) RefreshStatuses();
+            SelectServer(_clientKey, _serverKey);
+        }
+
+        /// <summary>
+        /// Puts the saved interface language back; the other values never left the settings view
+        /// model.
+        /// </summary>
+        public void CancelSettings()
+        {
+            Loc.SetLocalization(BaseLang.ToKey(SettApp.LangUi), new List<string>());
+        }
+
+        /// <summary>
+        /// First start: the region chosen in the region window is stored before anything uses it.
+        /// </summary>
+        public void ConfirmRegion(SettingsViewModel settings)
+        {
+            SettApp.Region = settings.CurrentRegion();
+            SaveSettings();
         }
 
         private void Post(Action action)
@@ -172,9 +228,11 @@ namespace Updater.ViewModels
             SelectServer(game.ClientKey, game.ServerKey);
         }
 
+        /// <summary>
+        /// Callers check that the servers are shown, so no GameViewModel is touched before.
+        /// </summary>
         private void RefreshStatuses()
         {
-            if (Games == null) return;
             foreach (var game in Games) game.SetupStatus(Loc);
         }
 

@@ -9,7 +9,8 @@ using Updater.ViewModels;
 namespace Updater.Views
 {
     /// <summary>
-    /// The launcher's main window: its Click handlers call the view model.
+    /// The launcher's main window: its Click handlers call the view model. On a first start the
+    /// region is chosen before the view model starts.
     /// </summary>
     public partial class MainWindowNew : Window
     {
@@ -23,6 +24,7 @@ namespace Updater.Views
             DataContext = _vm;
             Loaded += (s, e) =>
             {
+                if (_vm.IsFirstStart) new ChooseRegionWindow(_vm) { Owner = this }.ShowDialog();
                 _vm.Start();
             };
             Closed += (s, e) => _vm.Close();
@@ -51,6 +53,13 @@ namespace Updater.Views
         private void PatchNotes_Click(object sender, RoutedEventArgs e)
         {
             _vm.OpenLink("PatchNotes");
+        }
+
+        private void Settings_Click(object sender, RoutedEventArgs e)
+        {
+            // The game folder and clients stay as they are while a download runs.
+            if (_vm.State == GameState.CAN_CANCEL) return;
+            new SettingsWindow(_vm) { Owner = this }.ShowDialog();
         }
 
         private void News_Click(object sender, RoutedEventArgs e)
