@@ -15,7 +15,7 @@ namespace L2Updater.Updater.Logging
             Error
         }
 
-        public static string LogFile { get; set; } = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "L2Updater.log");
+        private static readonly string LogFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "L2Updater.log");
 
         private static readonly object _lock = new object();
 

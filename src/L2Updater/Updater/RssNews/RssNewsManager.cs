@@ -12,7 +12,7 @@ namespace L2Updater.Updater.RssNews
     /// </summary>
     public static class RssNewsManager
     {
-        public const string RssKey = "Rss";
+        private const string RssKey = "Rss";
 
         /// <summary>
         /// The latest update config; set each time one is received.
