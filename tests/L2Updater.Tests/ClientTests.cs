@@ -5,6 +5,7 @@ using L2Updater.Updater.UtillsClasses;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using Updater.DataContractModels;
 using Updater.UtillsClasses;
 using Updater.ViewModels;
 using Xunit;
@@ -57,6 +58,10 @@ namespace Updater.Tests
                 Assert.Equal(GameState.READY, manager.DefineGameState(client));
                 Assert.Equal("/Updater/Resources/img/en/play_hover.png", buttons.GetMainBtn(GameState.READY).Hover());
                 Assert.Equal(Path.Combine("system", "L2.exe"), manager.FindGameExe(client));
+                // A root folder name with parentheses is stripped as it is written.
+                var system = new FolderModel { Name = "system", Files = { new FileModel { Name = "L2.exe", Lang = "ru", Region = "eu", Server = "main" } } };
+                var info = LocalUpdateInfoModel.FromUpdateInfoModel(new UpdateInfoModel { Folder = new FolderModel { Name = "client (1)", Folders = { system } } });
+                Assert.Equal(Path.Combine("system", "L2.exe"), new LocalUpdateInfoModel { UpdateInfoModelLocal = info }.FindGameExe(client));
 
                 // Another language of the same client is not installed yet and has no executable.
                 manager.SelectClient("c1_eu_en_main");
@@ -65,6 +70,7 @@ namespace Updater.Tests
 
                 server.Publish(13);
                 manager.UpdateClientsModel(DownloadUtills.GetUpdateConfig(server.BaseUrl).ClientList.ClientModels);
+                Assert.True(manager.SelectDefaultClient("c1", Regions.Eu, "main"));
                 manager.SelectClient("c1_eu_ru_main");
                 Assert.Equal(GameState.NEED_UPDATE, manager.DefineGameState(manager.CurrentClient));
                 Assert.Equal("/Updater/Resources/img/en/update_click.png", buttons.GetMainBtn(GameState.NEED_UPDATE).Click());

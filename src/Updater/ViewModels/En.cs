@@ -116,8 +116,8 @@ namespace Updater.ViewModels
                 {"InfoTextCheckFilesForInstall_Str_UI","Checking the install files..."},
                 {"InfoTextCheckFilesForUpdate_Str_UI","Checking the update files..."},
                 {"InfoTextDownloadFiles_Str_UI","Download Files"},
-                {"InfoFullSpeed_Str_UI","{0}/с"},
-                {"InfoFullProgress_Str_UI","{0} из {1}"},
+                {"InfoFullSpeed_Str_UI","{0}/s"},
+                {"InfoFullProgress_Str_UI","{0} of {1}"},
                 {"InfoFullTimeMin_Str_UI",", {0} min. left."},
                 {"InfoFullTimeSec_Str_UI",", {0} sec. left."}
             };

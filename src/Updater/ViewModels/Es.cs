@@ -119,7 +119,7 @@ namespace Updater.ViewModels
                 {"InfoTextCheckFilesForInstall_Str_UI","Comprobando los archivos de instalación..."},
                 {"InfoTextCheckFilesForUpdate_Str_UI","Comprobando los archivos de actualización..."},
                 {"InfoTextDownloadFiles_Str_UI","Descargar archivos"},
-                {"InfoFullSpeed_Str_UI","{0}/с"},
+                {"InfoFullSpeed_Str_UI","{0}/s"},
                 {"InfoFullProgress_Str_UI","{0} de {1}"},
                 {"InfoFullTimeMin_Str_UI",", {0} min. restantes"},
                 {"InfoFullTimeSec_Str_UI",", {0} sec. restantes"}

@@ -119,7 +119,7 @@ namespace Updater.ViewModels
                 { "InfoTextCheckFilesForInstall_Str_UI", "설치 파일 확인하는 중..."},
                 { "InfoTextCheckFilesForUpdate_Str_UI", "업데이트 파일 확인하는 중..."},
                 { "InfoTextDownloadFiles_Str_UI", "파일 다운로드"},
-                { "InfoFullSpeed_Str_UI", "{0}/с"},
+                { "InfoFullSpeed_Str_UI", "{0}/s"},
                 { "InfoFullProgress_Str_UI", "{0} 에서 {1}"},
                 { "InfoFullTimeMin_Str_UI", ", {0} 분 남음."},
                 { "InfoFullTimeSec_Str_UI", ", {0} 초 남음."},

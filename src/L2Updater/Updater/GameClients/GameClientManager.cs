@@ -86,6 +86,8 @@ namespace L2Updater.Updater.GameClients
             foreach (var item in clients)
             {
                 GameClientRemote rm = BuildRemoteClient(item);
+                // As in Initialize, so SelectDefaultClient still finds a refreshed client.
+                if (!rm.RegionLangServer.Langs.Any(x => x.ToLower() == _def_lang)) rm.RegionLangServer.Langs.Add(_def_lang);
                 new_clients.Add(rm);
             }
             foreach (var item in new_clients)

@@ -144,7 +144,7 @@ namespace L2Updater.Updater.GameClients
         }
         /// <summary>
         /// Sets SavePath on the stored FileModels and returns those same instances. rootString is
-        /// read as a regex pattern. For example, path "client\system\L2.exe" with root "client"
+        /// matched as plain text. For example, path "client\system\L2.exe" with root "client"
         /// gives "system\L2.exe".
         /// </summary>
         public List<FileModel> GetAllFileInfos(string rootString)
@@ -152,7 +152,7 @@ namespace L2Updater.Updater.GameClients
             List<FileModel> files = new List<FileModel>();
             foreach (var item in Files)
             {
-                var updatedPath = Regex.Replace(item.Path, $"^{rootString}", "");
+                var updatedPath = Regex.Replace(item.Path, $"^{Regex.Escape(rootString)}", "");
                 item.SavePath = Regex.Replace(updatedPath, @"^\\", "");
                 files.Add(item);
             }

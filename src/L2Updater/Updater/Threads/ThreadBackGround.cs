@@ -92,7 +92,8 @@ namespace L2Updater.Updater.Threads
                 await Task.Delay(TimeSpan.FromSeconds(_delayInSec));
             }
             Logger.Log($"{Id} ThreadBackGround exited");
-            IsRunning = false;
+            // A loop cancelled and replaced by a new Run leaves the new loop's flag alone.
+            if (token == _cancelationSrc.Token) IsRunning = false;
         }
 
         public void ProcessStatusLinks(global::Updater.DataContractModels.UpdateConfig updateConfig)

@@ -186,8 +186,10 @@ namespace L2Updater.Updater.Threads
 
             // Cancelling the token aborts the WebClient transfer, and the awaited task then ends
             // with an exception that Loop handles.
-            token.Register(_wc.CancelAsync);
-            await task;
+            using (token.Register(_wc.CancelAsync))
+            {
+                await task;
+            }
         }
     }
 }

@@ -94,11 +94,10 @@ namespace L2Updater.Updater.Threads
                                 }
                             }catch(Exception ex)
                             {
-                                // A failed load is queued again and retried on a later pass, so it
-                                // keeps retrying unless a newer request comes after it in the
-                                // queue.
+                                // A failed load is queued again and retried on a later pass, unless
+                                // a newer request is already waiting.
                                 await Task.Delay(10);
-                                TaskToExecute.Enqueue(lang);
+                                if (TaskToExecute.IsEmpty) TaskToExecute.Enqueue(lang);
                                 Logger.Log(Logger.Level.Error, $"{Id} ThreadRss error " + ex.ToString());
                             }
                         }
@@ -115,7 +114,8 @@ namespace L2Updater.Updater.Threads
                 await Task.Delay(TimeSpan.FromSeconds(5));
             }
             Logger.Log($"{Id} ThreadRss exited");
-            IsRunning = false;
+            // A loop cancelled and replaced by a new Run leaves the new loop's flag alone.
+            if (token == _cancelationSrc.Token) IsRunning = false;
         }
     }
 }
