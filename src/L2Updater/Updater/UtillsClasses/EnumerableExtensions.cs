@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 
 namespace L2Updater.Updater.UtillsClasses
 {
-    public static class ExtStatic2
+    public static class EnumerableExtensions
     {
         public static IEnumerable<TSource> DistinctBy<TSource, TKey>(this IEnumerable<TSource> source, Func<TSource, TKey> keySelector)
         {
