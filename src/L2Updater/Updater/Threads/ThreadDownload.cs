@@ -104,7 +104,7 @@ namespace L2Updater.Updater.Threads
                                 File.Delete(savePath);
                             }
                             token.ThrowIfCancellationRequested();
-                            await Download2(savePath, remotePath, fileModel, token, true);
+                            await DownloadFile(savePath, remotePath, fileModel, token, true);
                             token.ThrowIfCancellationRequested();
                             Logger.Log($"{Id} Done {fileModel.Name}");
                             // Same path without ".zip"; ThreadZip adds the extension back when it
@@ -178,7 +178,7 @@ namespace L2Updater.Updater.Threads
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
 
-        private async Task Download2(string savePath, string remotePath, FileModel file, CancellationToken token, bool retry = true)
+        private async Task DownloadFile(string savePath, string remotePath, FileModel file, CancellationToken token, bool retry = true)
         {
             _lastRecorded = 0;
 
