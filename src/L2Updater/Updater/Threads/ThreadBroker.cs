@@ -54,24 +54,24 @@ namespace L2Updater.Updater.Threads
                 }
                 try
                 {
-                    TaskModel zipModel = null;
-                    if (TaskToExecute.TryDequeue(out zipModel))
+                    TaskModel taskModel = null;
+                    if (TaskToExecute.TryDequeue(out taskModel))
                     {
                         try
                         {
                             // A request from an unknown Id is dropped and gets no reply.
-                            if (_collectThreads.ContainsKey(zipModel.ThreadId))
+                            if (_collectThreads.ContainsKey(taskModel.ThreadId))
                             {
-                                var th = _collectThreads[zipModel.ThreadId];
+                                var th = _collectThreads[taskModel.ThreadId];
                                 if (_fileModels.Count > 0)
                                 {
                                     // FromBegin workers take files from the front of the list and
                                     // the others from the back, so the two kinds work from
                                     // opposite ends.
                                     int index = _fileModels.Count - 1;
-                                    if (zipModel.FromBegin) index = 0;
+                                    if (taskModel.FromBegin) index = 0;
                                     var item = _fileModels[index];
-                                    _fileModels.RemoveAt(index); // zipModel.FromBegin then 0 else fileModels.Count - 1
+                                    _fileModels.RemoveAt(index);
                                     var dw = new FileModelDownload
                                     {
                                         FileModel = item
