@@ -178,8 +178,7 @@ namespace L2Updater.Updater.GameClients
         }
         public GameClientRemote GetRemoteClient(String clientKey)
         {
-            var rmClient = RemoteClients.Where(x => x.ClientModel.Key == clientKey).First();
-            return rmClient;
+            return RemoteClients.Where(x => x.ClientModel.Key == clientKey).First();
         }
 
         /// <summary>

@@ -129,11 +129,10 @@ namespace L2Updater.Updater.StatusLinks
                 using (StreamReader reader = new StreamReader(contentStream))
                 {
                     var result_text = reader.ReadToEnd();
-                    var full_result = result_text.ToString();
                     // One "id value" pair per line, split on single spaces; lines with fewer than
                     // two parts, such as a trailing empty line, are skipped and extra fields are
                     // ignored.
-                    string[] arr = full_result.Split('\n');
+                    string[] arr = result_text.Split('\n');
                     foreach (var str in arr)
                     {
                         var parts = str.Split(' ');

@@ -127,8 +127,7 @@ namespace L2Updater.Updater.Threads
         {
             try
             {
-                var remote_config = UpdateConfigUrl;
-                var config = DownloadUtills.GetUpdateConfig(remote_config);
+                var config = DownloadUtills.GetUpdateConfig(UpdateConfigUrl);
                 if (UpdateConfigEvent != null) UpdateConfigEvent(config);
                 return config;
             }
