@@ -152,9 +152,7 @@ namespace Updater.ViewModels
             _localization.Add(Ru.Key, new Ru());
             _localization.Add(En.Key, new En());
             _localization.Add(Es.Key, new Es());
-            // This entry uses a literal rather than a Key constant. It must stay equal to
-            // BaseLang.kr so that a code produced by ToKey can be found here.
-            _localization.Add("kr", new Kr());
+            _localization.Add(Kr.Key, new Kr());
             _currentLoc = _localization[loc];
         }
 
