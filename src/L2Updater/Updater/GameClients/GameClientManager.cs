@@ -27,7 +27,7 @@ namespace L2Updater.Updater.GameClients
         /// </summary>
         private Dictionary<string, LocalUpdateInfoModel> _local_cash = new Dictionary<string, LocalUpdateInfoModel>();
         private String _savePath, _savePathApp;
-        private readonly String _def_lang = BaseLang.ToKey(global::Updater.Models.Languages.En);
+        private readonly String _def_lang = BaseLang.ToKey(Languages.En);
 
         public GameClientManager()
         {

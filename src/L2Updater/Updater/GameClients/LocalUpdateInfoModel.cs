@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using Updater.DataContractModels;
+using Updater.Models;
 using L2Updater.Updater.DataContractModels;
 using Updater.UtillsClasses;
 using System.Xml.Schema;
@@ -82,7 +83,7 @@ namespace L2Updater.Updater.GameClients
             UpdateInfoModelLocal localModel = new UpdateInfoModelLocal();
             localModel.Version = model.Version;
             localModel.RootString = model.Folder.Name;
-            localModel.SetFiles(UpdateUtills.GetAllFileInfos(model.Folder, global::Updater.Models.UpdateTypes.Full, model.Folder.Name));
+            localModel.SetFiles(UpdateUtills.GetAllFileInfos(model.Folder, UpdateTypes.Full, model.Folder.Name));
             return localModel;
         }
     }

@@ -1,6 +1,7 @@
 using L2Updater.Updater.DataContractModels;
 using L2Updater.Updater.Logging;
 using L2Updater.Updater.StatusLinks;
+using Updater.DataContractModels;
 using Updater.UtillsClasses;
 using System;
 using System.Collections.Generic;
@@ -19,7 +20,7 @@ namespace L2Updater.Updater.Threads
 
         public UpdateConfigHandler UpdateConfigEvent { get; set; }
         public StatusLinkHandler StatusLinkEvent { get; set; }
-        public delegate void UpdateConfigHandler(global::Updater.DataContractModels.UpdateConfig config);
+        public delegate void UpdateConfigHandler(UpdateConfig config);
         public delegate void StatusLinkHandler(List<StatusLink> links);
 
         private string Id { get; set; } = "BG";
@@ -96,7 +97,7 @@ namespace L2Updater.Updater.Threads
             if (token == _cancelationSrc.Token) IsRunning = false;
         }
 
-        public void ProcessStatusLinks(global::Updater.DataContractModels.UpdateConfig updateConfig)
+        public void ProcessStatusLinks(UpdateConfig updateConfig)
         {
             try
             {
@@ -123,7 +124,7 @@ namespace L2Updater.Updater.Threads
         /// <summary>
         /// Returns null when the download or the handler throws.
         /// </summary>
-        public global::Updater.DataContractModels.UpdateConfig ProcessUpdateConfig()
+        public UpdateConfig ProcessUpdateConfig()
         {
             try
             {
